@@ -118,6 +118,15 @@ public class PlayerController : MonoBehaviour {
                 Ridgid.AddForce(transform.up * jumpHeight);
             }
         }
+        if (InputType == "Interact")
+        {
+            PlayerPrefs.SetInt("Interact", 1);
+            PlayerPrefs.SetInt("CubeInteract", 1);
+        }
+        if (InputType == "Stairs")
+        {
+            PlayerPrefs.SetInt("StairsPref", 1);
+        }
         
     }
     public void MobileInputRemove(string InputType)
@@ -131,6 +140,18 @@ public class PlayerController : MonoBehaviour {
             IsMovingLeft = false;
 
         }
+        if (InputType == "Stairs")
+        {
+            PlayerPrefs.SetInt("StairsPref", 0);
+        }
+    }
+    /// <summary>
+    /// An Interact press counts for one frame: it is cleared after every script has read it.
+    /// </summary>
+    void LateUpdate()
+    {
+        PlayerPrefs.SetInt("Interact", 0);
+        PlayerPrefs.SetInt("CubeInteract", 0);
     }
     /// <summary>
     /// "State" is 1 moving right, -1 moving left and 0 idle.
