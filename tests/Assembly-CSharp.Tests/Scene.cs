@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,7 +18,7 @@ public abstract class Scene
         Console.SetOut(Out);
     }
 
-    /// <summary>A new object with the given components, the last of them returned.</summary>
+    /// <summary>A new object with the given components, the last returned.</summary>
     protected static T New<T>(string name, params Type[] others) where T : Component, new()
     {
         var go = new GameObject(name);
@@ -29,13 +30,8 @@ public abstract class Scene
     /// <summary>The player, Billy, with the components the scripts look for.</summary>
     protected static PlayerController Billy()
     {
-        var go = new GameObject("Billy") { tag = "Player" };
-        go.AddComponent<BoxCollider2D>();
-        go.AddComponent<Rigidbody2D>();
-        go.AddComponent<SpriteRenderer>();
-        go.AddComponent<AudioSource>();
-        var player = go.AddComponent<PlayerController>();
-        player.Anim = go.AddComponent<Animator>();
+        var player = New<PlayerController>("Billy", typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
+        (player.tag, player.Anim) = ("Player", player.gameObject.AddComponent<Animator>());
         return player;
     }
 
@@ -51,6 +47,39 @@ public abstract class Scene
         return black;
     }
 
+    protected static GameObject Shown(string name) => New<SpriteRenderer>(name).gameObject;
+
+    protected static bool IsShown(GameObject go) => go.GetComponent<SpriteRenderer>().enabled;
+
+    /// <summary>A closed door.</summary>
+    protected static DoorScript Door()
+    {
+        var door = New<DoorScript>("Door", typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D));
+        (door.DoorOpenSprite, door.DoorClosedSprite) = (new Sprite(), door.GetComponent<SpriteRenderer>().sprite = new Sprite());
+        (door.DoorCeiling, door.SwapTrigger, door.TrueDoor) = (New<BoxCollider2D>("Ceiling"), New<BoxCollider2D>("Swap"), New<BoxCollider2D>("True door"));
+        return door;
+    }
+
+    protected static bool IsOpen(DoorScript door) => door.GetComponent<SpriteRenderer>().sprite == door.DoorOpenSprite;
+
+    /// <summary>The "Ambient Sound" object that fades out at the end of a level.</summary>
+    protected static PlaySoundOnAwake Ambient()
+    {
+        var ambient = New<PlaySoundOnAwake>("Ambient Sound", typeof(AudioSource));
+        ambient.AudioMultiplier = 0.1f;
+        return ambient;
+    }
+
+    protected static void FadeEnds(Image black) => black.color = new Color(0, 0, 0, 1);
+    protected static Sprite[] Sprites(int count) => Enumerable.Range(0, count).Select(i => new Sprite()).ToArray();
     protected static void Frames(int count = 1) => Engine.Frames(count);
     protected int Count(string text) => Out.ToString().Split(text).Length - 1;
+}
+
+/// <summary>Stands for the next object on a signal's way: counts what it receives.</summary>
+public class Probe : MonoBehaviour
+{
+    public int Received, Removed;
+    void InputReceive() => Received++;
+    void InputRemove() => Removed++;
 }
