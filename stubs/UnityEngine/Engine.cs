@@ -44,7 +44,7 @@ namespace UnityEngine
                     foreach (MonoBehaviour b in Live().Where(b => b.started))
                         b.Call(message);
                 foreach (Coroutine c in Coroutines.ToList())
-                    if (Object.Alive(c.Owner.gameObject) && c.Frame < FrameCount && Ready(c))
+                    if (c.Frame < FrameCount && Ready(c))
                         Run(c);
                 foreach (MonoBehaviour b in Live().Where(b => b.started))
                     b.Call("LateUpdate");
@@ -77,7 +77,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in Objects.ToList())
                 foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
-                    if (Object.Alive(go) && b.enabled)
+                    if (b.enabled)
                         yield return b;
         }
 
@@ -106,7 +106,7 @@ namespace UnityEngine
             go.transform.parent?.children.Remove(go.transform);
             foreach (Behaviour b in go.components.OfType<Behaviour>().Where(b => b.enabled).ToList())
                 b.Call("OnDisable");
-            Coroutines.RemoveAll(c => c.Owner.gameObject == go);
+            Coroutines.RemoveAll(c => (object)c.Owner.gameObject == go);
             foreach (Transform child in go.transform.children.ToList())
                 Kill(child.gameObject);
         }
