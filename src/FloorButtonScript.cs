@@ -16,12 +16,13 @@ public class FloorButtonScript : MonoBehaviour {
 	float[] DistanceCube;
 
 	/// <summary>
-	/// Missing cubes start at distance 20 so they cannot press the button before the first
-	/// measurement.
+	/// The player and missing cubes start at distance 20 so they cannot press the button before the
+	/// first measurement.
 	/// </summary>
 	void Start () {
 		ActivationSound = Resources.Load<AudioClip> ("Audio/FloorButtonPress");
 		Player = GameObject.Find ("Billy");
+		DistancePlayer = 20;
 		Cube = new GameObject[CubeName.Length];
 		DistanceCube = new float[CubeName.Length];
 		for (int x = 0; x < DistanceCube.Length; x++) {

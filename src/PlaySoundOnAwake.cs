@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Ambient sound: starts its AudioSource on Awake and sets the volume to AudioMultiplier times the
-/// saved VolumeNumber every frame, so lowering AudioMultiplier fades it out.
+/// Ambient sound: starts its AudioSource on Awake at AudioMultiplier times the saved VolumeNumber and
+/// sets that volume again every frame, so lowering AudioMultiplier fades it out.
 /// </summary>
 public class PlaySoundOnAwake : MonoBehaviour
 {
@@ -10,6 +10,7 @@ public class PlaySoundOnAwake : MonoBehaviour
 
     void Awake()
     {
+        Update();
         GetComponent<AudioSource>().Play();
     }
 

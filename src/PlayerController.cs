@@ -146,12 +146,17 @@ public class PlayerController : MonoBehaviour {
         }
     }
     /// <summary>
-    /// An Interact press counts for one frame: it is cleared after every script has read it.
+    /// An Interact press counts for one frame: it is cleared after every script has read it, or as soon
+    /// as the controller is disabled, since LateUpdate does not run then.
     /// </summary>
     void LateUpdate()
     {
         PlayerPrefs.SetInt("Interact", 0);
         PlayerPrefs.SetInt("CubeInteract", 0);
+    }
+    void OnDisable()
+    {
+        LateUpdate();
     }
     /// <summary>
     /// "State" is 1 moving right, -1 moving left and 0 idle.

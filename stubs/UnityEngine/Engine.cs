@@ -10,7 +10,7 @@ using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
-    /// <summary>[host] The frame loop: Frames plays frames, Clear empties the scene, the prefs and the clock.</summary>
+    /// <summary>[host] The frame loop: Frames plays frames, Clear empties the scene, the prefs, the clock and the ready adverts.</summary>
     public static class Engine
     {
         internal class Coroutine
@@ -35,6 +35,9 @@ namespace UnityEngine
             {
                 FrameCount++;
                 Time.time = FrameCount * Time.deltaTime;
+                foreach (GameObject go in Objects.ToList())
+                    foreach (Component c in go.components.Where(c => !c.woken).ToList())
+                        c.Wake();
                 foreach (MonoBehaviour b in Live().Where(b => !b.started))
                 {
                     b.started = true;
@@ -71,6 +74,7 @@ namespace UnityEngine
             Time.time = 0;
             SceneToLoad = null;
             SceneManagement.SceneManager.ActiveScene = "";
+            Advertisements.Advertisement.Ready.Clear();
         }
 
         static IEnumerable<MonoBehaviour> Live()
@@ -104,7 +108,7 @@ namespace UnityEngine
             go.destroyed = true;
             Objects.Remove(go);
             go.transform.parent?.children.Remove(go.transform);
-            foreach (Behaviour b in go.components.OfType<Behaviour>().Where(b => b.enabled).ToList())
+            foreach (Behaviour b in go.components.OfType<Behaviour>().Where(b => b.enabled && b.woken).ToList())
                 b.Call("OnDisable");
             Coroutines.RemoveAll(c => (object)c.Owner.gameObject == go);
             foreach (Transform child in go.transform.children.ToList())

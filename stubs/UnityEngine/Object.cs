@@ -14,7 +14,7 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
 
-        internal static bool Alive(Object o) => (object)o != null && !o.destroyed;
+        internal static bool Alive(Object o) => (object)o != null && !o.destroyed && !(o is Component c && c.gameObject.destroyed);
         public static implicit operator bool(Object o) => Alive(o);
         public static bool operator ==(Object a, Object b) => Alive(a) ? (object)a == b : !Alive(b);
         public static bool operator !=(Object a, Object b) => !(a == b);
@@ -36,7 +36,7 @@ namespace UnityEngine
                         f.SetValue(c, Remap(f.GetValue(c), map));
                 c.gameObject.components.Add(c);
             }
-            foreach (Component c in map.Values.OfType<MonoBehaviour>().ToList())
+            foreach (Component c in map.Values.OfType<Component>().ToList())
                 c.Wake();
             return (T)map[original];
         }
@@ -92,11 +92,12 @@ namespace UnityEngine
             Engine.Objects.Add(this);
         }
 
+        /// <summary>[host] Adds a component as a scene's loading does: it wakes (Awake, then OnEnable if it is
+        /// enabled) at the start of the next frame that Engine.Frames plays, once the host has set its fields.</summary>
         public T AddComponent<T>() where T : Component, new()
         {
             var c = new T { gameObject = this };
             components.Add(c);
-            c.Wake();
             return c;
         }
 
@@ -152,6 +153,7 @@ namespace UnityEngine
         {
             var c = (Component)MemberwiseClone();
             c.gameObject = go;
+            c.woken = false;
             return c;
         }
 
@@ -161,8 +163,11 @@ namespace UnityEngine
             if (m != null && m.GetParameters().Length == 0) Engine.Invoke(m, this, null);
         }
 
+        internal bool woken;
+
         internal void Wake()
         {
+            woken = true;
             Call("Awake");
             if (this is Behaviour b && b.enabled) Call("OnEnable");
         }
@@ -179,7 +184,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (Alive(gameObject) && gameObject.components.Contains(this)) Call(value ? "OnEnable" : "OnDisable");
+                if (woken && Alive(gameObject)) Call(value ? "OnEnable" : "OnDisable");
             }
         }
     }

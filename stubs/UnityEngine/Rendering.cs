@@ -1,6 +1,6 @@
 // Stand-in for the engine's renderers, assets, animator and audio (UnityEngine). It is not the engine:
-// it draws nothing, plays no animation clip and has no sound device; each sound started is written to
-// standard output.
+// it draws nothing, plays no animation clip and has no sound device; each sound started and each
+// animator state played is written to standard output.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -56,7 +56,7 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetInteger(string name, int value) => parameters[name] = value;
-        public void Play(string stateName) { }
+        public void Play(string stateName) => System.Console.WriteLine($"animation: {name} plays {stateName}");
         /// <summary>[host]</summary>
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
         /// <summary>[host]</summary>

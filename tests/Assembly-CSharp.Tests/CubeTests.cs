@@ -315,9 +315,8 @@ public class CubeTests : Scene
     {
         PlayerPrefs.SetInt("VolumeNumber", 5);
         var ambient = Ambient();
-        Assert.True(ambient.GetComponent<AudioSource>().isPlaying);
         Frames();
-        Assert.Equal(0.5f, ambient.GetComponent<AudioSource>().volume, 4);
+        Assert.Equal(1, Count("Ambient Sound plays  at 0.5\n"));
         PlayerPrefs.SetInt("VolumeNumber", 8);
         Frames();
         Assert.Equal(0.8f, ambient.GetComponent<AudioSource>().volume, 4);

@@ -50,6 +50,10 @@ public class FlowTests : Scene
         Assert.NotNull(GameObject.Find("Save"));
         Assert.Null(GameObject.Find("Room object"));
         Assert.Null(GameObject.Find("Save again"));
+        Engine.Clear();
+        New<SaveManagerScript>("Save");
+        Frames();
+        Assert.NotNull(GameObject.Find("Save"));
     }
 
     static MenuDoor MenuDoor(string next = "Room 2")
@@ -122,6 +126,7 @@ public class FlowTests : Scene
         Assert.DoesNotContain(buttons, b => b.interactable);
         Assert.False(wake.WakeUpDoor.enabled);
         Assert.True(follow.enabled);
+        Assert.Contains("Background plays Deep background fade in", Out.ToString());
     }
 
     [Fact]
@@ -201,9 +206,9 @@ public class FlowTests : Scene
         var buttons = Enumerable.Range(0, 3).Select(i => New<Button>("Button " + i)).ToArray();
         var alternate = New<ButtonDisableScript>("Alternate");
         (alternate.ActivateOnAwake, alternate.ButtonsToToggle) = (true, buttons);
-        alternate.enabled = false;
+        Frames();
         Assert.Equal(new[] { false, true, false }, buttons.Select(b => b.interactable));
-        alternate.enabled = true;
+        alternate.enabled = false;
         Assert.Equal(new[] { true, false, true }, buttons.Select(b => b.interactable));
     }
 
@@ -233,8 +238,10 @@ public class FlowTests : Scene
         hints.HintNumberIndicaterSprite = Sprites(3);
         hints.HintNumberIndicater = New<Image>("Page").gameObject;
         var shown = hints.TextToToggle.Select(t => t.enabled);
+        UnityEngine.Advertisements.Advertisement.MakeReady("rewardedVideo");
         for (int i = 0; i < 3; i++) hints.SendMessage("InputReceive");
         Assert.Equal(new[] { false, false, true }, shown);
+        Assert.Equal(1, Count("advert: show rewardedVideo"));
         Assert.Same(hints.HintNumberIndicaterSprite[2], hints.HintNumberIndicater.GetComponent<Image>().sprite);
         for (int i = 0; i < 3; i++) hints.SendMessage("InputRemove");
         Assert.Equal(new[] { true, false, false }, shown);
@@ -272,7 +279,7 @@ public class FlowTests : Scene
         var credits = New<CreditRoll>("Credits", typeof(Animator));
         var next = New<Probe>("Next");
         (credits.CreditStopValue, credits.Smoothing, credits.Delay, credits.ObjectToActivate) = (10, 60, 1, next.gameObject);
-        credits.SendMessage("Awake");
+        Frames();
         credits.SendMessage("InputReceive");
         Assert.True(credits.GetComponent<Animator>().GetBool("Fade"));
         Frames(59);

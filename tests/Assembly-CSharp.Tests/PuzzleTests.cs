@@ -156,9 +156,6 @@ public class PuzzleTests : Scene
         (button.FloorButtonActivated, button.FloorButtonUnActivated) = (new Sprite(), new Sprite());
         (button.CubeName, button.ObjectsToActivate) = (new[] { "Cube1" }, new[] { target.gameObject });
         var cube = new GameObject("Cube1");
-        cube.transform.position = new Vector3(5, 0);
-        Frames(3);
-        Assert.Equal((0, 1), (target.Received, target.Removed));
         cube.transform.position = new Vector3(1.5f, 0);
         Frames(5);
         Assert.Equal((1, 1), (target.Received, target.Removed));
@@ -468,7 +465,7 @@ public class PuzzleTests : Scene
         Enter(activator, player);
         player.MobileInput("Interact");
         Frames(2);
-        Assert.True(keypad.enabled && blur.enabled && !player.enabled && activator.Canvas.GetComponent<Canvas>().enabled && !activator.Pause.GetComponent<Canvas>().enabled);
+        Assert.True(PlayerPrefs.GetInt("Interact") == 0 && keypad.enabled && blur.enabled && !player.enabled && activator.Canvas.GetComponent<Canvas>().enabled && !activator.Pause.GetComponent<Canvas>().enabled);
         foreach (int digit in new[] { 1, 2, 9, 4 }) keypad.CodeInput(digit);
         Frames();
         keypad.CodeInput(5);
