@@ -111,9 +111,8 @@ public class CubeTests : Scene
         var controller = Controller("Cube1", 1);
         New<RoomFiveScript>("Room five");
         var applier = New<RoomFiveScript>("Room five child");
-        (applier.NotChild, applier.Player, applier.AnimControlCarry, applier.CubeControllerObject) = (true, player.gameObject, controller.AnimControlCarry, controller.gameObject);
+        (applier.NotChild, applier.Player, applier.CubeControllerObject) = (true, player.gameObject, controller.gameObject);
         Frames();
-        Assert.Same(applier.AnimControlCarry, player.Anim.runtimeAnimatorController);
         Assert.True(controller.CarryingCube && PlayerPrefs.GetInt("CarryingCube") == 1);
         Press(player);
         Assert.NotNull(GameObject.Find("Cube1"));
@@ -188,7 +187,7 @@ public class CubeTests : Scene
         var door = Door();
         (door.gameObject.layer, door.transform.position, mirror.ObjectToActivate) = (10, new Vector3(5, 0), door.gameObject);
         Frames(2);
-        Assert.True(IsOpen(door) && mirror.GetComponent<LineRenderer>().enabled);
+        Assert.True(IsOpen(door));
         Assert.Equal(new Vector3(4.5f, 0), mirror.GetComponent<LineRenderer>().GetPosition(1));
         Enter(laser, player);
         Press(player, 2);

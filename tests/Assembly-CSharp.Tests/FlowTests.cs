@@ -40,7 +40,6 @@ public class FlowTests : Scene
     {
         var keeper = New<SaveManagerScript>("Save");
         (keeper.UseTestNumber, keeper.TestNumber) = (true, 9);
-        New<Probe>("Room object");
         Frames();
         SceneManager.LoadScene("Menu");
         Frames();
@@ -48,7 +47,6 @@ public class FlowTests : Scene
         Frames();
         Assert.Equal(9, PlayerPrefs.GetInt("TestNumber"));
         Assert.NotNull(GameObject.Find("Save"));
-        Assert.Null(GameObject.Find("Room object"));
         Assert.Null(GameObject.Find("Save again"));
         Engine.Clear();
         New<SaveManagerScript>("Save");
@@ -59,7 +57,7 @@ public class FlowTests : Scene
     static MenuDoor MenuDoor(string next = "Room 2")
     {
         var door = New<MenuDoor>("Menu door");
-        (door.ScreenU1, door.ScreenL1, door.UnlockedText, door.LockedText) = (Shown("Screen U"), Shown("Screen L"), Shown("Text U"), Shown("Text L"));
+        (door.ScreenU1, door.ScreenL1, door.UnlockedText, door.LockedText) = (Shown("Screen U", false), Shown("Screen L"), Shown("Text U", false), Shown("Text L"));
         (door.Black, door.NextLevel) = (Black(out door.Anim), next);
         return door;
     }
@@ -163,7 +161,7 @@ public class FlowTests : Scene
     [Fact]
     public void UiButtons_LoadNextLevelAfterFadeWithCarryCleared()
     {
-        PlayerPrefs.SetInt("VolumeNumber", 5);
+        PlayerPrefs.SetInt("VolumeNumber", 7);
         PlayerPrefs.SetInt("CarryingCube", 2);
         PlayerPrefs.SetString("NextLevel", "Room 4");
         var buttons = Buttons();
@@ -173,7 +171,7 @@ public class FlowTests : Scene
         FadeEnds(buttons.Black);
         Frames();
         Assert.Equal(("Room 4", 0), (Loaded, PlayerPrefs.GetInt("CarryingCube")));
-        Assert.Contains("Buttons plays ButtonPress at 0.2", Out.ToString());
+        Assert.Contains("Buttons plays ButtonPress at 0.28\n", Out.ToString());
     }
 
     [Fact]

@@ -332,7 +332,7 @@ public class PuzzleTests : Scene
     public void LockedScreens_ReceiveUnlocksRemoveLocks()
     {
         var screens = New<LockedScreenScript>("Screens");
-        (screens.UnlockedSprites, screens.LockedSprites) = (new[] { Shown("Unlocked") }, new[] { Shown("Locked") });
+        (screens.UnlockedSprites, screens.LockedSprites) = (new[] { Shown("Unlocked", false) }, new[] { Shown("Locked") });
         screens.SendMessage("InputReceive");
         Assert.True(IsShown(screens.UnlockedSprites[0]) && !IsShown(screens.LockedSprites[0]));
         screens.SendMessage("InputRemove");
@@ -370,8 +370,7 @@ public class PuzzleTests : Scene
     {
         var room = New<LockedRoomScript>("Locked room", typeof(SpriteRenderer));
         var toggle = New<Probe>("Toggle");
-        var doorSprite = Shown("Door sprite");
-        doorSprite.GetComponent<SpriteRenderer>().enabled = false;
+        var doorSprite = Shown("Door sprite", false);
         (room.ComponentToggleRef, room.DoorSpriteToggle, room.OpenNumber) = (toggle.gameObject, new[] { doorSprite }, 4);
         PlayerPrefs.SetInt("TestNumber", 3);
         Frames();
@@ -410,6 +409,7 @@ public class PuzzleTests : Scene
         var elevator = New<ElevatorScript>("Elevator", typeof(AudioSource));
         elevator.transform.position = new Vector3(0, 10);
         (elevator.Wall1, elevator.Wall2, elevator.ElevatorSpeed, elevator.StopHeightUp) = (New<BoxCollider2D>("Wall 1"), New<BoxCollider2D>("Wall 2"), 0.5f, 10);
+        elevator.Wall1.enabled = elevator.Wall2.enabled = false;
         var moving = new System.Func<bool>(() => elevator.Wall1.enabled && elevator.Wall2.enabled && elevator.GetComponent<AudioSource>().isPlaying && player.transform.parent == elevator.transform);
         Frames();
         elevator.InputReceive();
@@ -463,6 +463,8 @@ public class PuzzleTests : Scene
         var lastDigit = keypad.DigitHolder[3].GetComponent<Image>();
         Frames();
         Enter(activator, player);
+        Frames();
+        Assert.False(keypad.enabled);
         player.MobileInput("Interact");
         Frames(2);
         Assert.True(PlayerPrefs.GetInt("Interact") == 0 && keypad.enabled && blur.enabled && !player.enabled && activator.Canvas.GetComponent<Canvas>().enabled && !activator.Pause.GetComponent<Canvas>().enabled);
@@ -494,6 +496,7 @@ public class PuzzleTests : Scene
         sign.Sign = New<Image>("Sign image");
         sign.Sign.enabled = false;
         sign.CameraVar = New<Camera>("Camera", typeof(Blur));
+        sign.CameraVar.GetComponent<Blur>().enabled = false;
         Frames();
         Enter(sign, player);
         player.MobileInput("Interact");

@@ -47,7 +47,12 @@ public abstract class Scene
         return black;
     }
 
-    protected static GameObject Shown(string name) => New<SpriteRenderer>(name).gameObject;
+    protected static GameObject Shown(string name, bool shown = true)
+    {
+        var sprite = New<SpriteRenderer>(name);
+        sprite.enabled = shown;
+        return sprite.gameObject;
+    }
 
     protected static bool IsShown(GameObject go) => go.GetComponent<SpriteRenderer>().enabled;
 
@@ -57,6 +62,7 @@ public abstract class Scene
         var door = New<DoorScript>("Door", typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D));
         (door.DoorOpenSprite, door.DoorClosedSprite) = (new Sprite(), door.GetComponent<SpriteRenderer>().sprite = new Sprite());
         (door.DoorCeiling, door.SwapTrigger, door.TrueDoor) = (New<BoxCollider2D>("Ceiling"), New<BoxCollider2D>("Swap"), New<BoxCollider2D>("True door"));
+        door.DoorCeiling.enabled = door.SwapTrigger.enabled = false;
         return door;
     }
 
