@@ -24,6 +24,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<GameObject> ToDestroy = new List<GameObject>();
+        internal static readonly List<Component> ToWake = new List<Component>();
         static readonly List<Coroutine> Coroutines = new List<Coroutine>();
         static readonly Dictionary<(System.Type, string), MethodInfo> Methods = new Dictionary<(System.Type, string), MethodInfo>();
         internal static string SceneToLoad;
@@ -35,9 +36,9 @@ namespace UnityEngine
             {
                 FrameCount++;
                 Time.time = FrameCount * Time.deltaTime;
-                foreach (GameObject go in Objects.ToList())
-                    foreach (Component c in go.components.Where(c => !c.woken).ToList())
-                        c.Wake();
+                foreach (Component c in ToWake.Where(Object.Alive).ToList())
+                    c.Wake();
+                ToWake.Clear();
                 foreach (MonoBehaviour b in Live().Where(b => !b.started))
                 {
                     b.started = true;
@@ -68,6 +69,7 @@ namespace UnityEngine
             foreach (GameObject go in Objects) go.destroyed = true;
             Objects.Clear();
             ToDestroy.Clear();
+            ToWake.Clear();
             Coroutines.Clear();
             PlayerPrefs.DeleteAll();
             FrameCount = 0;

@@ -98,6 +98,7 @@ namespace UnityEngine
         {
             var c = new T { gameObject = this };
             components.Add(c);
+            Engine.ToWake.Add(c);
             return c;
         }
 
