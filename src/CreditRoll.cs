@@ -33,9 +33,8 @@ public class CreditRoll : MonoBehaviour
         yield return new WaitForSeconds(Delay);
         // Cleared so a later InputReceive starts rolling without waiting again.
         Delay = 0;
-        // Ends on world y, while MoveTowards stops at the anchored target. The two must line up
-        // for this loop to finish.
-        while (transform.position.y < CreditStopValue)
+        // Ends on anchored y, where MoveTowards stops.
+        while (rectTransform.anchoredPosition.y < CreditStopValue)
         {
             // Smoothing is the speed in anchored units per second.
             rectTransform.anchoredPosition = Vector3.MoveTowards(new Vector3(rectTransform.anchoredPosition.x,rectTransform.anchoredPosition.y,0), CreditStopVector, Smoothing * Time.deltaTime);

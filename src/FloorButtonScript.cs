@@ -63,6 +63,10 @@ public class FloorButtonScript : MonoBehaviour {
 				DistanceCube [a] = 10;
 			}
 		}
+		// With no cube listed the loop above never runs, so the player is checked here.
+		if (CubeName.Length == 0) {
+			ButtonActivated = DistancePlayer < 3 && DetectPlayer;
+		}
 
 		// DoOnce starts false, so the first unpressed frame sends InputRemove once before any
 		// press; afterwards it toggles so each edge sends exactly one message.

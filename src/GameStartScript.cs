@@ -27,6 +27,8 @@ public class GameStartScript : MonoBehaviour {
 
     void Start()
     {
+        // The build check runs first, so an older build's prefs do not choose the scene.
+        Update();
         // TestNumber 1 or less, as on a fresh install, sets default volume and loads the first
         // scene.
         if(PlayerPrefs.GetInt("TestNumber") <= 1)

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An AND gate: outputs turn on once exactly NumberOfInputs inputs are active.
+/// An AND gate: outputs turn on once NumberOfInputs inputs are active.
 /// </summary>
 public class MultiRelay : MonoBehaviour {
     public GameObject[] ObjectsToActivate;
@@ -14,7 +14,11 @@ public class MultiRelay : MonoBehaviour {
 
     void InputReceive()
     {
-        CurrentInputNumber++;
+        // A repeated signal, such as a lit mirror's every frame, counts no higher than NumberOfInputs.
+        if (CurrentInputNumber < NumberOfInputs)
+        {
+            CurrentInputNumber++;
+        }
     }
 
     void InputRemove()

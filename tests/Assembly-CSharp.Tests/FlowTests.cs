@@ -20,6 +20,7 @@ public class FlowTests : Scene
     public void Splash_NewBuildErasesPrefsAndLoadsFirstSceneSameBuildKeepsProgress()
     {
         PlayerPrefs.SetString("NextLevel", "Room 3");
+        PlayerPrefs.SetInt("TestNumber", 5);
         var splash = Splash(2);
         Frames(300);
         Assert.Equal(("", 7, 1, 2f), (PlayerPrefs.GetString("NextLevel"), PlayerPrefs.GetInt("VolumeNumber"), PlayerPrefs.GetInt("TestNumber"), PlayerPrefs.GetFloat("BuildNumberPref")));
@@ -277,13 +278,15 @@ public class FlowTests : Scene
         var credits = New<CreditRoll>("Credits", typeof(Animator));
         var next = New<Probe>("Next");
         (credits.CreditStopValue, credits.Smoothing, credits.Delay, credits.ObjectToActivate) = (10, 60, 1, next.gameObject);
+        credits.transform.SetParent(new GameObject("Canvas").transform);
+        credits.transform.parent.position = new Vector3(0, -5);
         Frames();
         credits.SendMessage("InputReceive");
         Assert.True(credits.GetComponent<Animator>().GetBool("Fade"));
         Frames(59);
-        Assert.Equal(0, credits.transform.position.y);
+        Assert.Equal(-5, credits.transform.position.y);
         Frames(10);
-        Assert.Equal(10, credits.transform.position.y);
+        Assert.Equal(5, credits.transform.position.y);
         Frames(60);
         Assert.Equal(0, next.Received);
         Frames();

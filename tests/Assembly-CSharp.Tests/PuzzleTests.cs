@@ -168,6 +168,9 @@ public class PuzzleTests : Scene
         button.DetectPlayer = false;
         Frames(3);
         Assert.Equal((2, 3), (target.Received, target.Removed));
+        (button.DetectPlayer, button.CubeName) = (true, new string[0]);
+        Frames(3);
+        Assert.Equal(3, target.Received);
     }
 
     [Fact]
@@ -193,8 +196,7 @@ public class PuzzleTests : Scene
         gate.SendMessage("InputReceive");
         Frames();
         Assert.Equal((0, 1), (target.Received, target.Removed));
-        gate.SendMessage("InputReceive");
-        Frames(3);
+        for (int i = 0; i < 3; i++) { gate.SendMessage("InputReceive"); Frames(); }
         Assert.Equal((1, 1), (target.Received, target.Removed));
         gate.SendMessage("InputRemove");
         Frames(3);
