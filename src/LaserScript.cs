@@ -109,7 +109,7 @@ public class LaserScript : MonoBehaviour {
         else
         {
             // With no hit, the beam end is drawn far below instead.
-            LR.SetPosition(1, Vector3.down * 5000);
+            LR.SetPosition(1, transform.position + Vector3.down * 5000);
         }
     }
     /// <summary>

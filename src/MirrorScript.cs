@@ -46,8 +46,8 @@ public class MirrorScript : MonoBehaviour {
         }
         else
         {
-            // With no hit, the far end is Angle times 5000.
-            LR.SetPosition(1, Angle * 5000);
+            // With no hit, the far end is 5000 along Angle from the mirror.
+            LR.SetPosition(1, transform.position + Angle * 5000);
         }
     }
     void InputRemove()

@@ -31,7 +31,7 @@ public class PoisenWaterEffect : MonoBehaviour {
             if (Other.gameObject.name == CubeName[i])
             {
                 GetComponent<AudioSource>().PlayOneShot(ActivationSound, 0.05f * PlayerPrefs.GetInt("VolumeNumber"));
-                CubeDissolve(GameObject.Find(CubeName[i]));
+                CubeDissolve(Other.gameObject);
             }
         }
 
@@ -48,7 +48,7 @@ public class PoisenWaterEffect : MonoBehaviour {
         {
             if (Other.gameObject.name == CubeName[i])
             {
-                CubeDestroy(GameObject.Find(CubeName[i]));
+                CubeDestroy(Other.gameObject);
             }
         }
     }

@@ -34,6 +34,8 @@ public class SpecialLighting : MonoBehaviour
         textureColor.g = 1;
 
         CubesObjectRef = new GameObject[CubeNames.Length];
+        // Filled now, as a trigger callback can come before the first Update.
+        Update();
     }
 
     void Update()

@@ -14,7 +14,7 @@ public class Stairs : MonoBehaviour
     {
         // && binds tighter than ||, so standing on Stair1 or Stair2 keeps them on whatever
         // StairsPref is.
-        if (Camera.GetComponent<CameraFollowSimple>().HitInfo.collider == gameObject.GetComponent<Collider2D>() && PlayerPrefs.GetInt("StairsPref") == 1 || Camera.GetComponent<CameraFollowSimple>().HitInfo.collider == Stair1 || Camera.GetComponent<CameraFollowSimple>().HitInfo.collider == Stair2)
+        if (Camera.GetComponent<CameraFollowSimple>().HitInfo.collider == gameObject.GetComponent<Collider2D>() && PlayerPrefs.GetInt("StairsPref") == 1 || Camera.GetComponent<CameraFollowSimple>().HitInfo.collider == Stair1 || Stair2 != null && Camera.GetComponent<CameraFollowSimple>().HitInfo.collider == Stair2)
         {
             Stair1.enabled = true;
             if(Stair2 != null)
