@@ -12,7 +12,7 @@ public class ButtonManager : MonoBehaviour {
 
     void Start()
     {
-        ActivationSound = (AudioClip)Resources.Load("Audio/ButtonPress") as AudioClip;
+        ActivationSound = Resources.Load("Audio/ButtonPress") as AudioClip;
     }
     public void LoadNextScene()
     {

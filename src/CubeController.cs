@@ -73,14 +73,14 @@ public class CubeController : MonoBehaviour
                     // gets CubeName, and its child gets CubeName + "s", so Find and CubeScript's
                     // lookup can match it.
                     GameObject CubeTemp = Instantiate(Cube, new Vector2(Player.transform.position.x + CubeSpawnXvar, Player.transform.position.y),
-                    Player.transform.rotation) as GameObject;
+                    Player.transform.rotation);
                     CubeTemp.name = CubeName;
                     CubeTemp.transform.Find("Cube").name = CubeName + "s";
                 }
                 if (!Player.GetComponent<PlayerController>().IsMovingRightRef)
                 {
-                    GameObject CubeTemp = Instantiate(Cube, new Vector2(Player.transform.position.x + -(CubeSpawnXvar), Player.transform.position.y),
-                    Player.transform.rotation) as GameObject;
+                    GameObject CubeTemp = Instantiate(Cube, new Vector2(Player.transform.position.x - CubeSpawnXvar, Player.transform.position.y),
+                    Player.transform.rotation);
                     CubeTemp.name = CubeName;
                     CubeTemp.transform.Find("Cube").name = CubeName + "s";
                 }

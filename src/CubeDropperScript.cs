@@ -21,7 +21,7 @@ public class CubeDropperScript : MonoBehaviour
         {
             GetComponent<AudioSource>().PlayOneShot(ActivationSound, 0.05f * PlayerPrefs.GetInt("VolumeNumber"));
             GameObject CubeTemp = Instantiate(ObjectToInstantiate, gameObject.transform.position,
-            Quaternion.identity) as GameObject;
+            Quaternion.identity);
             CubeTemp.name = ObjectName;
             // The child is renamed only if the prefab has a "Cube" child.
             if(CubeTemp.transform.Find("Cube") != null)

@@ -148,7 +148,7 @@ public class LaserScript : MonoBehaviour {
         CarryingCube = false;
         Player.GetComponent<Animator>().runtimeAnimatorController = CubeDropAnim;
         // A new holder is spawned at the player's position and the cube is moved into it.
-        GameObject TCubeSprite = Instantiate(CubeSprite, Player.transform.position, Player.transform.rotation) as GameObject;
+        GameObject TCubeSprite = Instantiate(CubeSprite, Player.transform.position, Player.transform.rotation);
         gameObject.transform.SetParent(TCubeSprite.transform);
         gameObject.transform.localPosition = new Vector2(0, 0.0052f);
         // The collider is turned back on so the player's trigger can detect the dropped cube

@@ -37,7 +37,7 @@ public class PlayerController : MonoBehaviour {
     }
     void Start()
     {
-        ActivationSound = (AudioClip)Resources.Load("Audio/ButtonPress") as AudioClip;
+        ActivationSound = Resources.Load("Audio/ButtonPress") as AudioClip;
         Ridgid = GetComponent<Rigidbody2D>();
         
     }

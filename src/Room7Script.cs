@@ -22,7 +22,7 @@ public class Room7Script : MonoBehaviour
     IEnumerator DropCubes()
     {
 
-        GameObject TCubeRef = Instantiate(ObjectsToInstantiate[0], gameObject.transform.position, Quaternion.identity) as GameObject;
+        GameObject TCubeRef = Instantiate(ObjectsToInstantiate[0], gameObject.transform.position, Quaternion.identity);
         TCubeRef.name = TCubeName;
         // The child "Cube" is renamed to TCubeName plus "s"; the prefab must contain that child.
         TCubeRef.transform.Find("Cube").name = TCubeName + "s";
@@ -30,7 +30,7 @@ public class Room7Script : MonoBehaviour
 
         while(CurrentCubeNumber < 20)
         {
-            GameObject ObjectsToInstantiateRef = Instantiate(ObjectsToInstantiate[1], gameObject.transform.position, Quaternion.AngleAxis(Random.Range(0f, 360f), Vector3.forward)) as GameObject;
+            GameObject ObjectsToInstantiateRef = Instantiate(ObjectsToInstantiate[1], gameObject.transform.position, Quaternion.AngleAxis(Random.Range(0f, 360f), Vector3.forward));
             ObjectsToInstantiateRef.name = "Cube" + CurrentCubeNumber;
 
             CurrentCubeNumber++;

@@ -16,7 +16,7 @@ public class TimerRelay : MonoBehaviour {
 
     void Start()
     {
-        ActivationSound = (AudioClip)Resources.Load("Audio/CountDown") as AudioClip;
+        ActivationSound = Resources.Load("Audio/CountDown") as AudioClip;
         // Delay counts frames, not seconds: CountDownSpeed 30 gives about half a second per digit
         // at 60 frames.
         Delay = CountDownSpeed;
