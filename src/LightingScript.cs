@@ -9,7 +9,6 @@ public class LightingScript : MonoBehaviour
     public float VisDistance;
     float AlphaValue;
     Vector2 Distance;
-    Transform PlayerTranRef;
     public float Diffrence = 150f;
     GameObject Player;
     Color textureColor;

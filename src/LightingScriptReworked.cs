@@ -8,7 +8,6 @@ public class LightingScriptReworked : MonoBehaviour
     public float VisDistance;
     float AlphaValue;
     Vector2 Distance;
-    Transform PlayerTranRef;
     public float Diffrence = 150f;
     GameObject Player;
     Color textureColor;

@@ -63,10 +63,8 @@ public class PoisenWaterEffect : MonoBehaviour {
 
     public void CubeDestroy(GameObject CubeToDestroy)
     {
-        GameObject DissolveParticlesToStop;
-        DissolveParticlesToStop = GameObject.Find("DissolveParticals");
         // Turning off the loop lets the current particles run out instead of cutting them off.
-        DissolveParticlesToStop.GetComponent<ParticleSystem>().loop = false;
+        GameObject.Find("DissolveParticals").GetComponent<ParticleSystem>().loop = false;
         Destroy(CubeToDestroy);
     }
 }

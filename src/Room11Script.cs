@@ -6,7 +6,6 @@ using UnityEngine;
 public class Room11Script : MonoBehaviour {
    
     Gyroscope Gyro;
-    bool TempBool;
     GameObject Cube;
     void Start () {
         Gyro = Input.gyro;
