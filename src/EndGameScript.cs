@@ -6,7 +6,7 @@ public class EndGameScript : MonoBehaviour {
     /// <summary>
     /// 18 frames × 4.9° tip the player about 88 degrees in total.
     /// </summary>
-    int DegreesToRotate = 18;
+    int StepsToRotate = 18;
     GameObject Player;
     bool InArea;
     public Sprite FallSprite;
@@ -43,12 +43,12 @@ public class EndGameScript : MonoBehaviour {
     }
     void RotatePlayer()
     {
-        if (DegreesToRotate > 0)
+        if (StepsToRotate > 0)
         {
             Player.transform.Rotate(Vector3.forward * -4.9f);
             // Moves right in the player's own rotated space, 20 units a second.
             Player.transform.Translate(Vector3.right * 20 * Time.deltaTime);
-            DegreesToRotate--;
+            StepsToRotate--;
         }
 
     }

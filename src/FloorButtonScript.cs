@@ -48,8 +48,8 @@ public class FloorButtonScript : MonoBehaviour {
 			if (DistancePlayer < 3 && DetectPlayer) {
 				ButtonActivated = true;
 			} else {
-				foreach (float Tooclose in DistanceCube) {
-					if (Tooclose < 2) {
+				foreach (float CubeDistance in DistanceCube) {
+					if (CubeDistance < 2) {
 						ButtonActivated = true;
 						break;
 					}  else {

@@ -46,7 +46,7 @@ public class Keypad : MonoBehaviour
         // 0 straight away. Typing stays locked until the coroutine re-enables it 1.5 s later.
         if(CurrentDigitHolder >= 4)
         {
-            StartCoroutine(GreenEggsAndHam());
+            StartCoroutine(ShowResultThenReset());
             CanType = false;
             if(Correct1 && Correct2 && Correct3 && Correct4)
             {
@@ -95,7 +95,7 @@ public class Keypad : MonoBehaviour
     /// Waits 1.5 s so the result stays visible. Then it fires the target on success and resets the
     /// display and flags. Every slot shows Digit[0] after the reset.
     /// </summary>
-    IEnumerator GreenEggsAndHam()
+    IEnumerator ShowResultThenReset()
     { yield return new WaitForSeconds(1.5f);
         if(Correct1 && Correct2 && Correct3 && Correct4)
             {

@@ -26,9 +26,9 @@ public class MenuPause : MonoBehaviour {
 				ButtonsAndTextToDisable [a].GetComponent<Button> ().enabled = false;
 			}
 			ButtonsAndTextToDisable [a].GetComponent<Image> ().enabled = false;
-			foreach (Text Nam in ButtonsAndTextToDisable [a].GetComponentsInChildren<Text> ()) {
+			foreach (Text ChildText in ButtonsAndTextToDisable [a].GetComponentsInChildren<Text> ()) {
 				if (ButtonsAndTextToDisable [a].GetComponentsInChildren<Text> () != null) {
-					Nam.enabled = false;
+					ChildText.enabled = false;
 				}
 			}
 		}
@@ -37,9 +37,9 @@ public class MenuPause : MonoBehaviour {
 				ButtonsAndTextToEnable [a].GetComponent<Button> ().enabled = true;
 			}
 			ButtonsAndTextToEnable [a].GetComponent<Image> ().enabled = true;
-			foreach (Text Nam in ButtonsAndTextToEnable [a].GetComponentsInChildren<Text> ()) {
+			foreach (Text ChildText in ButtonsAndTextToEnable [a].GetComponentsInChildren<Text> ()) {
 				if (ButtonsAndTextToEnable [a].GetComponentsInChildren<Text> () != null) {
-					Nam.enabled = true;
+					ChildText.enabled = true;
 				}
 			}
 		}
@@ -55,9 +55,9 @@ public class MenuPause : MonoBehaviour {
 				ButtonsAndTextToDisable [a].GetComponent<Button> ().enabled = true;
 			}
 			ButtonsAndTextToDisable [a].GetComponent<Image> ().enabled = true;
-			foreach (Text Nam in ButtonsAndTextToDisable [a].GetComponentsInChildren<Text> ()) {
+			foreach (Text ChildText in ButtonsAndTextToDisable [a].GetComponentsInChildren<Text> ()) {
 				if (ButtonsAndTextToDisable [a].GetComponentsInChildren<Text> () != null) {
-					Nam.enabled = true;
+					ChildText.enabled = true;
 				}
 			}
 		}
@@ -66,9 +66,9 @@ public class MenuPause : MonoBehaviour {
 				ButtonsAndTextToEnable [a].GetComponent<Button> ().enabled = false;
 			}
 			ButtonsAndTextToEnable [a].GetComponent<Image> ().enabled = false;
-			foreach (Text Nam in ButtonsAndTextToEnable [a].GetComponentsInChildren<Text> ()) {
+			foreach (Text ChildText in ButtonsAndTextToEnable [a].GetComponentsInChildren<Text> ()) {
 				if (ButtonsAndTextToEnable [a].GetComponentsInChildren<Text> () != null) {
-					Nam.enabled = false;
+					ChildText.enabled = false;
 				}
 			}
 		}

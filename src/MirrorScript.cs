@@ -9,14 +9,14 @@ public class MirrorScript : MonoBehaviour {
     public LayerMask LayersToHit;
     private bool IsTriggering;
     public GameObject ObjectToActivate;
-    private Vector3 Angle; 
+    private Vector3 Direction; 
     private bool  IsBeingTriggered;
     public int TrueAngle = 45;
 
     void Start()
     {
         // The direction is fixed at Start; rotating the mirror later does not change the beam.
-        Angle = Quaternion.Euler(0.0f, 0.0f, TrueAngle) * transform.right;
+        Direction = Quaternion.Euler(0.0f, 0.0f, TrueAngle) * transform.right;
         LR = gameObject.GetComponent<LineRenderer>();
         LR.sortingLayerName = "Cover";
     }
@@ -28,10 +28,10 @@ public class MirrorScript : MonoBehaviour {
     void InputReceive()
     {
         LR.SetPosition(0, transform.position);
-        HitInfo = Physics2D.Raycast(transform.position, Angle, 500, LayersToHit);
+        HitInfo = Physics2D.Raycast(transform.position, Direction, 500, LayersToHit);
         IsBeingTriggered = true;
 
-        if (Physics2D.Raycast(transform.position, Angle, 500, LayersToHit))
+        if (Physics2D.Raycast(transform.position, Direction, 500, LayersToHit))
         {
             if (HitInfo.collider)
             {
@@ -46,8 +46,8 @@ public class MirrorScript : MonoBehaviour {
         }
         else
         {
-            // With no hit, the far end is 5000 along Angle from the mirror.
-            LR.SetPosition(1, transform.position + Angle * 5000);
+            // With no hit, the far end is 5000 along Direction from the mirror.
+            LR.SetPosition(1, transform.position + Direction * 5000);
         }
     }
     void InputRemove()
