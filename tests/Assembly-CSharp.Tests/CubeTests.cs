@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Cubes, laser, stairs, looks and sound: jobs 43 to 57.</summary>
+/// <summary>Cubes, laser, stairs, looks and sound.</summary>
 public class CubeTests : Scene
 {
     /// <summary>A cube: the named body and its child, whose CubeScript finds the controller.</summary>

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Start, menus and flow: jobs 1 to 15.</summary>
+/// <summary>Start, menus and flow.</summary>
 public class FlowTests : Scene
 {
     static string Loaded => SceneManager.GetActiveScene().name;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Player, camera and view, and the puzzle pieces: jobs 16 to 42.</summary>
+/// <summary>Player, camera and view, and the puzzle pieces.</summary>
 public class PuzzleTests : Scene
 {
     static void Land(Component who) => who.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject("Floor") { tag = "Ground" }));
