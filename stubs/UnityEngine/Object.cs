@@ -41,8 +41,6 @@ namespace UnityEngine
             return (T)map[original];
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate<Object>(original, position, rotation);
-
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var go = new GameObject(source.name) { tag = source.tag, layer = source.layer };
